@@ -69,7 +69,7 @@ namespace DesLibrary
                 myProvider.Padding = PaddingMode.PKCS7;  
                 CryptoStream cs = new CryptoStream(ms, myProvider.CreateDecryptor(keyArray, ivArray), CryptoStreamMode.Read);  
                 byte[] decodArray = new byte[source.Length];  
-                cs.Read(decodArray, 0, decodArray.Length);  
+                cs.ReadAtLeast(decodArray, decodArray.Length, false);  
                 string ret = System.Text.Encoding.Default.GetString(decodArray);  
                 ret = ret.Replace("\0", "");  
                 return ret; 
