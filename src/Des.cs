@@ -10,7 +10,7 @@ namespace DesLibrary
     public class Des
     {
         private const string iv = "12345678";//必须8个字符  
-        private const string key = "KEY_PLACEHOLDER_24CHARS_";//必须24个字符  
+        private static string key => Environment.GetEnvironmentVariable("DES3_KEY") ?? "KEY_PLACEHOLDER_24CHARS_";//必须24个字符  
         SymmetricAlgorithm csp = new TripleDESCryptoServiceProvider();  
         /// <summary>  
         /// 3DES加密算法  
@@ -22,7 +22,7 @@ namespace DesLibrary
             try  
             {  
                 byte[] keyArray = System.Text.Encoding.Default.GetBytes(key);  
-                byte[] ivArray = System.Text.Encoding.Default.GetBytes(iv);  
+                byte[] ivArray = RandomNumberGenerator.GetBytes(iv.Length);  
                 byte[] source = System.Text.Encoding.Default.GetBytes(sourse);  
   
                 MemoryStream ms = new MemoryStream();  
@@ -60,18 +60,19 @@ namespace DesLibrary
                 byte[] keyArray = System.Text.Encoding.Default.GetBytes(key);  
                 byte[] ivArray = System.Text.Encoding.Default.GetBytes(iv);  
                 byte[] encoded = Convert.FromBase64String(sourse);  
+                Array.Copy(encoded, ivArray, ivArray.Length);  
                 byte[] source = new byte[encoded.Length - ivArray.Length];  
                 Array.Copy(encoded, ivArray.Length, source, 0, source.Length);  
   
                 MemoryStream ms = new MemoryStream(source);  
-                TripleDESCryptoServiceProvider myProvider = new TripleDESCryptoServiceProvider();  
+                using TripleDESCryptoServiceProvider myProvider = new TripleDESCryptoServiceProvider();  
                 myProvider.Mode = CipherMode.CBC;  
                 myProvider.Padding = PaddingMode.PKCS7;  
-                CryptoStream cs = new CryptoStream(ms, myProvider.CreateDecryptor(keyArray, ivArray), CryptoStreamMode.Read);  
+                using ICryptoTransform decryptor = myProvider.CreateDecryptor(keyArray, ivArray);  
+                using CryptoStream cs = new CryptoStream(ms, decryptor, CryptoStreamMode.Read);  
                 byte[] decodArray = new byte[source.Length];  
-                cs.ReadAtLeast(decodArray, decodArray.Length, false);  
-                string ret = System.Text.Encoding.Default.GetString(decodArray);  
-                ret = ret.Replace("\0", "");  
+                int read = cs.ReadAtLeast(decodArray, decodArray.Length, false);  
+                string ret = System.Text.Encoding.Default.GetString(decodArray, 0, read);  
                 return ret; 
             }  
             catch (CryptographicException e)  

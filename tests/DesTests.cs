@@ -1,3 +1,4 @@
+using System;
 using DesLibrary;
 using Xunit;
 
@@ -7,7 +8,25 @@ public class DesTests
     [Fact]
     public void EncodeGivesBase64OfIvAndCipherText()
     {
-        Assert.Equal("MTIzNDU2NzgOQv7kFzpjUQ==", new Des().Des3EncodeCBC("hello"));
+        string first = new Des().Des3EncodeCBC("hello");
+        Assert.Equal(16, Convert.FromBase64String(first).Length);
+        Assert.NotEqual(first, new Des().Des3EncodeCBC("hello"));
+        Assert.Equal("hello", new Des().Des3DecodeCBC(first));
+    }
+
+    [Fact]
+    public void KeyComesFromTheDes3KeySetting()
+    {
+        Environment.SetEnvironmentVariable("DES3_KEY", "ANOTHER_KEY_OF_24_CHARS_");
+        try
+        {
+            Assert.NotEqual("Hello, 3DES world!", new Des().Des3DecodeCBC("MTIzNDU2Nzg1SncDGABCS+xxhA1xOfOh5zbBxR21tt0="));
+            Assert.Equal("hello", new Des().Des3DecodeCBC(new Des().Des3EncodeCBC("hello")));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("DES3_KEY", null);
+        }
     }
 
     [Fact]
